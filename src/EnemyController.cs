@@ -9,7 +9,7 @@ public class EnemyController : MonoBehaviour
     void Start()
     {
         animator = GetComponent<Animator>();
-        currentHealth = 100;
+        currentHealth = maxHealth;
     }
 
     /// <summary>

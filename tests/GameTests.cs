@@ -67,6 +67,10 @@ public class GameTests
         Assert.Equal(3, text.Split("Enemy hit collider on").Length - 1);
         Assert.EndsWith("Enemy hit dead collider off\n", text);
         Assert.DoesNotContain("Enemy hit", Play("space", 25));
+        Game.Build();
+        Game.Enemy.GetComponent<EnemyController>().maxHealth = 30;
+        Play("d", 40);
+        Assert.EndsWith("Enemy hit dead collider off\n", Play("space"));
     }
 
     [Fact]
