@@ -20,9 +20,8 @@ public class Health : MonoBehaviour
         Vida.fillAmount = healthValue;
         if (healthValue <= 0)
         {
-            // Index 5 is GameOverScreen in LevelManager.Levels; it is loaded every frame while
-            // health stays at or below zero.
-            SceneManager.LoadScene(5);
+            // Loaded every frame while health stays at or below zero.
+            SceneManager.LoadScene((int) LevelManager.Levels.GameOverScreen);
         }
     }
 
