@@ -21,7 +21,7 @@ public class Health : MonoBehaviour
         if (healthValue <= 0)
         {
             // Loaded every frame while health stays at or below zero.
-            SceneManager.LoadScene((int) LevelManager.Levels.GameOverScreen);
+            LevelManager.CambiarNivelStatic(LevelManager.Levels.GameOverScreen);
         }
     }
 
